@@ -156,7 +156,7 @@ public static class Scenes
         GameObject pausePanel = Panel("Pause Panel", null, false);
         Text("Paused", pausePanel, "Paused");
         spawner.AddComponent<Pause>().pausePanel = pausePanel;
-        float[,] effigies = { { 130, 0 }, { 155, 0 }, { 180, 0 }, { 130, 25 }, { 155, 25 }, { 180, 25 }, { 140, 10 } };
+        float[,] effigies = { { 130, 0 }, { 155, 0 }, { 180, 0 }, { 130, 25 }, { 155, 25 }, { 180, 25 }, { 140, 10 }, { -40, 60 } };
         for (int i = 0; i < effigies.GetLength(0); i++)
         {
             Effigy(i + 1, effigies[i, 0], effigies[i, 1]);
