@@ -298,7 +298,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void AttacksHurtShowTheHitAndKillTheNContinueEndsTheGame()
+    public void AttacksHurtShowTheHitAndKillThenContinueEndsTheGame()
     {
         Game.StartLevel();
         Game.Wait(16);

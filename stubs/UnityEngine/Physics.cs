@@ -46,18 +46,18 @@ namespace UnityEngine
 
     public enum ForceMode
     {
-        Force,
         Impulse = 1
     }
 
-    /// <summary>Moves by its velocity under gravity and stops on the floor.</summary>
+    /// <summary>A body of mass 1: moves by its velocity under gravity and stops on the floor.</summary>
     public class Rigidbody : Component
     {
         Vector3 velocity;
 
+        /// <summary>An impulse: the velocity gains force / mass.</summary>
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
+            velocity += force;
         }
 
         internal override void Tick()
