@@ -54,9 +54,8 @@ public class EndTests
 
         Game.Click("Next");
         Assert.NotNull(GameObject.Find("Fade Panel"));
-        Game.Wait(3.8f);
-        Assert.Equal((1, 4), (Game.Count("sound: whispers (Cryptic Events)"), Engine.Scene));
-        Game.Wait(0.3f);
-        Assert.Equal(1, Engine.Scene);
+        Engine.Frame();
+        Assert.Equal(1, Game.Count("sound: whispers (Cryptic Events)"));
+        Game.SceneChangesAfter(4, 4, 1);
     }
 }

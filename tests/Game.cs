@@ -48,6 +48,15 @@ static class Game
         Engine.RunSeconds(seconds);
     }
 
+    /// <summary>The scene stays `from` until just before the seconds have passed, and is `to` just after.</summary>
+    public static void SceneChangesAfter(float seconds, int from, int to)
+    {
+        Wait(seconds - 0.1f);
+        Assert.Equal(from, Engine.Scene);
+        Wait(0.2f);
+        Assert.Equal(to, Engine.Scene);
+    }
+
     public static void Click(string name)
     {
         GameObject.Find(name).GetComponent<Button>().onClick.Invoke();

@@ -10,10 +10,7 @@ public class LevelTests
     static void ContinueLoadsTheEndAfterThirtyRealSeconds()
     {
         Game.Click("Continue");
-        Game.Wait(29.9f);
-        Assert.Equal(1, Engine.Scene);
-        Game.Wait(0.2f);
-        Assert.Equal(3, Engine.Scene);
+        Game.SceneChangesAfter(30, 1, 3);
     }
 
     [Fact]

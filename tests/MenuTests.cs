@@ -69,10 +69,7 @@ public class MenuTests
         Engine.Reset();
         Time.timeScale = 0;
         Scenes.Start(2, Scenes.DefaultSeed);
-        Game.Wait(12.9f);
-        Assert.Equal(2, Engine.Scene);
-        Game.Wait(0.2f);
-        Assert.Equal(1, Engine.Scene);
+        Game.SceneChangesAfter(13, 2, 1);
     }
 
     [Fact]
