@@ -34,6 +34,11 @@ public static class Program
         bool numbers = words.Skip(1).All(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out number));
         string name = string.Join(" ", words.Skip(1).Take(words[0] == "set" ? words.Length - 2 : words.Length));
         GameObject target = name.Length > 0 ? GameObject.Find(name) : null;
+        if (words[0] == "show" && name.Length > 0)
+        {
+            Show(name);
+            return;
+        }
         if (words[0] == "click" || words[0] == "set")
         {
             Button button = target?.GetComponent<Button>();
@@ -95,14 +100,66 @@ public static class Program
         return float.Parse(word, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>One line for each object of that name, built with the scene or made since, active or not.</summary>
+    static void Show(string name)
+    {
+        GameObject[] found = Scenes.Built.Concat(UnityEngine.Object.FindObjectsOfType<Component>(true).Select(c => c.gameObject))
+            .Distinct().Where(go => go != null && go.name == name).ToArray();
+        foreach (GameObject go in found)
+        {
+            Console.WriteLine(go.name + (go.activeInHierarchy ? " active " : " inactive ") + go.transform.position + " heading " + Heading(go.transform));
+        }
+        if (found.Length == 0)
+        {
+            Console.WriteLine("no object " + name + " in the scene");
+        }
+    }
+
+    static double Heading(Transform t)
+    {
+        Vector3 f = t.forward;
+        return (Math.Round(Math.Atan2(f.x, f.z) * 180 / Math.PI) + 360) % 360;
+    }
+
     static void Status()
     {
         string status = FormattableString.Invariant($"[scene {Engine.Scene} | timeScale {Time.timeScale} | cursor {Cursor.lockState}");
         PlayerLocomotion player = UnityEngine.Object.FindObjectOfType<PlayerLocomotion>();
+        Transform eyes = Camera.main?.transform;
         if (player != null)
         {
-            Vector3 f = player.transform.forward;
-            status += FormattableString.Invariant($" | player {player.transform.position} heading {(Math.Round(Math.Atan2(f.x, f.z) * 180 / Math.PI) + 360) % 360}");
+            status += FormattableString.Invariant($" | player {player.transform.position} heading {Heading(player.transform)}");
+        }
+        else if (eyes != null)
+        {
+            status += FormattableString.Invariant($" | camera heading {Heading(eyes)}");
+        }
+        if (eyes != null)
+        {
+            status += FormattableString.Invariant($" pitch {Math.Round(Math.Asin(eyes.forward.y) * 180 / Math.PI) + 0}");
+        }
+        Radio radio = UnityEngine.Object.FindObjectOfType<Radio>();
+        if (radio != null)
+        {
+            Color c = radio.GetComponentInChildren<Light>().color;
+            status += FormattableString.Invariant($" | radio light rgb({c.r}, {c.g}, {c.b})");
+        }
+        Zippo zippo = UnityEngine.Object.FindObjectOfType<Zippo>();
+        if (zippo != null)
+        {
+            status += " | zippo flame " + (zippo.GetComponentInChildren<Light>().enabled ? "on" : "off");
+        }
+        foreach (Slider slider in UnityEngine.Object.FindObjectsOfType<Slider>())
+        {
+            status += FormattableString.Invariant($" | {slider.name} {Math.Round(slider.value, 2)}");
+        }
+        foreach (Yurei ghost in UnityEngine.Object.FindObjectsOfType<Yurei>())
+        {
+            status += " | " + ghost.name + " " + ghost.transform.position + " " + ghost.current;
+        }
+        foreach (EndGameGhost ghost in UnityEngine.Object.FindObjectsOfType<EndGameGhost>())
+        {
+            status += " | " + ghost.name + " " + ghost.transform.position + " " + ghost.current;
         }
         foreach (TextMeshProUGUI text in UnityEngine.Object.FindObjectsOfType<TextMeshProUGUI>())
         {

@@ -21,6 +21,9 @@ public static class Scenes
     /// <summary>The panels of the scene loaded last, for the status line.</summary>
     public static readonly List<GameObject> Panels = new List<GameObject>();
 
+    /// <summary>Every object the scene loaded last was built with, for `show NAME`.</summary>
+    public static readonly List<GameObject> Built = new List<GameObject>();
+
     public static void Start(int scene, int seed)
     {
         Engine.Register(0, Menu);
@@ -35,6 +38,7 @@ public static class Scenes
     static void Menu()
     {
         Panels.Clear();
+        Built.Clear();
         GameObject menu = Panel("Menu");
         MenuButtons buttons = menu.AddComponent<MenuButtons>();
         Button("Play", menu, () => buttons.GotoLevel(2));
@@ -63,12 +67,14 @@ public static class Scenes
     static void Intro()
     {
         Panels.Clear();
+        Built.Clear();
         Make("Intro").AddComponent<GoToLevel>();
     }
 
     static void Level()
     {
         Panels.Clear();
+        Built.Clear();
         GameObject hud = Panel("HUD");
         Text("Health", hud, "").gameObject.AddComponent<HealthText>();
         Text("Health Boxes", hud, "").gameObject.AddComponent<HealthBoxesText>();
@@ -106,6 +112,7 @@ public static class Scenes
         AudioSource radioSound = inventory.AddComponent<AudioSource>();
         radioSound.clip = Clip("static", 10);
         radioSound.loop = true;
+        radioSound.playOnAwake = false;
         RadioManager radioManager = inventory.AddComponent<RadioManager>();
         radioManager.clips = new[] { Clip("broadcast1", 20), Clip("broadcast2", 30) };
         radioManager.button = Clip("click", 0.2f);
@@ -211,6 +218,7 @@ public static class Scenes
     static void End()
     {
         Panels.Clear();
+        Built.Clear();
         GameObject eyes = Make("Main Camera", null, 0, 1.6f, 0);
         eyes.tag = "MainCamera";
         eyes.AddComponent<Camera>();
@@ -237,12 +245,15 @@ public static class Scenes
     static void Cryptic()
     {
         Panels.Clear();
+        Built.Clear();
         GameObject screen = Panel("Cryptic Screen");
         Text("Message", screen, "...");
         screen.AddComponent<CrypticScreen>();
         GameObject events = Make("Cryptic Events");
         CrypticScreenEvents crypticEvents = events.AddComponent<CrypticScreenEvents>();
-        Engine.SetField(crypticEvents, "source", events.AddComponent<AudioSource>());
+        AudioSource whispers = events.AddComponent<AudioSource>();
+        whispers.playOnAwake = false;
+        Engine.SetField(crypticEvents, "source", whispers);
         crypticEvents.clip = Clip("whispers", 4);
         crypticEvents.panel = Panel("Fade Panel", null, false);
         Button("Next", null, crypticEvents.GoToNextLevel);
@@ -291,6 +302,7 @@ public static class Scenes
         AudioSource moan = ghost.AddComponent<AudioSource>();
         moan.clip = Clip("moan", 4);
         moan.maxDistance = 10;
+        moan.enabled = false;
         GameObject model = Make("Yurei Model", ghost);
         Animator anim = model.AddComponent<Animator>();
         model.AddComponent<AudioSource>();
@@ -316,6 +328,7 @@ public static class Scenes
         Text("Message", panel, message);
         AudioSource music = panel.AddComponent<AudioSource>();
         music.clip = Clip("end music", 30);
+        music.playOnAwake = false;
         EndScreen screen = panel.AddComponent<EndScreen>();
         Engine.SetField(screen, "source", music);
         screen.scream = Clip("death scream", 2);
@@ -327,6 +340,7 @@ public static class Scenes
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
     {
         GameObject go = new GameObject(name);
+        Built.Add(go);
         go.transform.parent = parent?.transform;
         go.transform.localPosition = new Vector3(x, y, z);
         return go;

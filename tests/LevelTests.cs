@@ -220,7 +220,8 @@ public class LevelTests
         Assert.True(effigy.selectable.activeSelf && GameObject.Find("Effigy Fill") != null && crackle.mute);
         Assert.InRange(effigy.currentFill, 58, 62);
         Game.Hold(21, KeyCode.E);
-        Assert.Equal((1, 1), (Game.Count("sound: burning (Effigy 1)"), Game.Count("sound: scream (Inventory) muted")));
+        // The crackle plays on awake, then again with the burn.
+        Assert.Equal((2, 1), (Game.Count("sound: burning (Effigy 1)"), Game.Count("sound: scream (Inventory) muted")));
         Assert.True(effigy.GetComponentInChildren<ParticleSystem>().isPlaying);
         Game.Wait(3.1f);
         Assert.False(effigy.gameObject.activeSelf);

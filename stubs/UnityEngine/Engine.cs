@@ -23,7 +23,7 @@ namespace UnityEngine
         static bool resuming;
         static int pendingScene = -1;
 
-        /// <summary>Every log, sound and scene line printed since the last Reset.</summary>
+        /// <summary>Every log, sound, scene, mixer, anim and particles line printed since the last Reset.</summary>
         public static readonly List<string> Lines = new List<string>();
         public static int Scene { get; private set; } = -1;
         public static int FrameCount { get; private set; }
@@ -245,6 +245,10 @@ namespace UnityEngine
             {
                 b.enableCalled = true;
                 Call(c, "OnEnable");
+                if (c is AudioSource source && source.playOnAwake)
+                {
+                    source.Play();
+                }
             }
         }
 

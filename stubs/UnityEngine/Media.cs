@@ -1,4 +1,5 @@
 // A stand-in for the Unity engine: audio (printed, not heard), animator parameters and events, particles, lights and cameras (nothing drawn).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -26,6 +27,7 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool loop { get; set; }
         public float maxDistance { get; set; } = 500;
+        public bool playOnAwake { get; set; } = true;
         public bool isPlaying => playing && (loop || Engine.RealTime < end);
 
         public void Play()
@@ -78,6 +80,7 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             values[name] = true;
+            Engine.Print("anim: " + name + " (" + gameObject.name + ")");
         }
 
         public bool GetBool(string name)
@@ -107,6 +110,10 @@ namespace UnityEngine
 
         public void Play()
         {
+            if (!isPlaying)
+            {
+                Engine.Print("particles: (" + gameObject.name + ")");
+            }
             isPlaying = true;
         }
 
@@ -162,6 +169,7 @@ namespace UnityEngine.Audio
         public bool SetFloat(string name, float value)
         {
             values[name] = value;
+            Engine.Print(FormattableString.Invariant($"mixer: {name} {Math.Round(value, 2)}"));
             return true;
         }
 
