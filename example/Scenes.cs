@@ -24,21 +24,26 @@ public static class Scenes
     /// <summary>Every object the scene loaded last was built with, for `show NAME`.</summary>
     public static readonly List<GameObject> Built = new List<GameObject>();
 
+    /// <summary>Registers each scene's builder, which first empties Panels and Built, and loads the scene.</summary>
     public static void Start(int scene, int seed)
     {
-        Engine.Register(0, Menu);
-        Engine.Register(1, Level);
-        Engine.Register(2, Intro);
-        Engine.Register(3, End);
-        Engine.Register(4, Cryptic);
+        System.Action[] builders = { Menu, Level, Intro, End, Cryptic };
+        for (int i = 0; i < builders.Length; i++)
+        {
+            System.Action build = builders[i];
+            Engine.Register(i, () =>
+            {
+                Panels.Clear();
+                Built.Clear();
+                build();
+            });
+        }
         Random.InitState(seed);
         Engine.LoadScene(scene);
     }
 
     static void Menu()
     {
-        Panels.Clear();
-        Built.Clear();
         GameObject menu = Panel("Menu");
         MenuButtons buttons = menu.AddComponent<MenuButtons>();
         Button("Play", menu, () => buttons.GotoLevel(2));
@@ -66,15 +71,11 @@ public static class Scenes
 
     static void Intro()
     {
-        Panels.Clear();
-        Built.Clear();
         Make("Intro").AddComponent<GoToLevel>();
     }
 
     static void Level()
     {
-        Panels.Clear();
-        Built.Clear();
         GameObject hud = Panel("HUD");
         Text("Health", hud, "").gameObject.AddComponent<HealthText>();
         Text("Health Boxes", hud, "").gameObject.AddComponent<HealthBoxesText>();
@@ -217,8 +218,6 @@ public static class Scenes
 
     static void End()
     {
-        Panels.Clear();
-        Built.Clear();
         GameObject eyes = Make("Main Camera", null, 0, 1.6f, 0);
         eyes.tag = "MainCamera";
         eyes.AddComponent<Camera>();
@@ -244,8 +243,6 @@ public static class Scenes
 
     static void Cryptic()
     {
-        Panels.Clear();
-        Built.Clear();
         GameObject screen = Panel("Cryptic Screen");
         Text("Message", screen, "...");
         screen.AddComponent<CrypticScreen>();
