@@ -151,12 +151,12 @@ public class InteractionSettings : MonoBehaviour
     }
 
     /// <summary>
-    /// maxValue is set after value, so a value above the old max is clamped first.
+    /// maxValue is set before value, so the value is clamped to the new max, not the old one.
     /// </summary>
     public void SliderSettings(float value, float maxValue)
     {
         slider.gameObject.SetActive(true);
-        slider.value = value;
         slider.maxValue = maxValue;
+        slider.value = value;
     }
 }

@@ -18,6 +18,8 @@ public class RadioManager : MonoBehaviour
 
     private void Awake() {
         if (instance != null && instance != this) {
+            // Disabled first, so the duplicate's OnEnable and OnDisable never show or hide the radio.
+            enabled = false;
             Destroy(this);
         }
         else {
@@ -45,6 +47,13 @@ public class RadioManager : MonoBehaviour
         hasTurnedOn = false;
         // Muting instead of stopping leaves the static and any running broadcast playing silently.
         source.mute = true;
+        // Deactivating the object stops the broadcast coroutine, so the static is put back and the
+        // next broadcast may start.
+        if (!gameObject.activeInHierarchy)
+        {
+            hasPlayed = false;
+            source.clip = staticNoise;
+        }
     }
 
     private void Update()

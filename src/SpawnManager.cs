@@ -71,6 +71,7 @@ public class SpawnManager : MonoBehaviour
             if (Vector3.Distance(ghost.transform.position, randomLocation) > distanceFromSource)
             {
                 ghost.StopAllCoroutines();
+                ghost.idleWaiting = false;
                 ghost.agent.Warp(randomLocation);
                 ghost.current = States.Idle;
             }

@@ -27,6 +27,9 @@ public class Yurei : MonoBehaviour
 
     [HideInInspector]
     public NavMeshAgent agent;
+    // True while an IdleWaitTime is pending, so one idle period starts only one wait.
+    [HideInInspector]
+    public bool idleWaiting;
     List<Room> rooms = new List<Room>();
     bool targetSet;
     bool playerDetected;
@@ -111,7 +114,11 @@ public class Yurei : MonoBehaviour
         anim.SetBool("Walk", false);
         anim.SetBool("Attack", false);
 
-        StartCoroutine(IdleWaitTime());
+        if (!idleWaiting)
+        {
+            idleWaiting = true;
+            StartCoroutine(IdleWaitTime());
+        }
         if (playerDetected)
         {
             current = States.Chase;
@@ -157,15 +164,17 @@ public class Yurei : MonoBehaviour
         // This cancels a pending IdleWaitTime, which would otherwise switch the state back to Roam
         // during the chase.
         StopAllCoroutines();
+        idleWaiting = false;
         agent.speed = chaseSpeed;
         agent.destination = player.position;
         agent.isStopped = false;
 
         SpawnManager.instance.DisableAllYurei(this);
 
-        // Giving up happens only beyond chaseRange. SpawnManager's EnableAllYurei pairs with the
+        // Giving up happens only beyond chaseRange and fovDistance, as the chasing ghost faces the
+        // player and would see them again at once. SpawnManager's EnableAllYurei pairs with the
         // DisableAllYurei call above.
-        if (distance > chaseRange)
+        if (distance > chaseRange && distance > fovDistance)
         {
             playerDetected = false;
             current = States.Roam;
@@ -247,7 +256,14 @@ public class Yurei : MonoBehaviour
         // The wait falls between 3 seconds and idleTime seconds.
         float time = Random.Range(3f, idleTime);
         yield return new WaitForSeconds(time);
+        idleWaiting = false;
         current = States.Roam;
+    }
+
+    private void OnDisable()
+    {
+        // Deactivating stops the pending wait, so the next idle starts a new one.
+        idleWaiting = false;
     }
 
     void OnDrawGizmos()

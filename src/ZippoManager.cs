@@ -15,6 +15,8 @@ public class ZippoManager : MonoBehaviour
     {
         if (instance != null && instance != this)
         {
+            // Disabled first, so the duplicate's OnEnable and OnDisable never show or hide the lighter.
+            enabled = false;
             Destroy(this);
         }
         else

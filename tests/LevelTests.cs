@@ -202,6 +202,18 @@ public class LevelTests
         Game.Press(KeyCode.Q);
         Assert.True(radio.enabled && !zippo.enabled && GameObject.Find("Zippo") == null && GameObject.Find("Radio") != null);
         Assert.DoesNotContain(Engine.Lines, l => l.StartsWith("error"));
+
+        // A second manager is dropped without showing its item.
+        radio.gameObject.AddComponent<ZippoManager>();
+        Assert.Null(GameObject.Find("Zippo"));
+
+        // Deactivated while a broadcast waits, the radio broadcasts again once back and on.
+        radio.gameObject.SetActive(false);
+        radio.gameObject.SetActive(true);
+        Game.Press(KeyCode.Mouse1);
+        int broadcasts = Engine.Lines.Count(l => l.StartsWith("sound: broadcast"));
+        Game.Wait(5.1f);
+        Assert.Equal(broadcasts + 1, Engine.Lines.Count(l => l.StartsWith("sound: broadcast")));
     }
 
     [Fact]
@@ -280,6 +292,10 @@ public class LevelTests
         Assert.All(ghosts, g => Assert.Equal(States.Idle, g.current));
         Game.Wait(5.1f);
         Assert.All(ghosts, g => Assert.Equal(States.Roam, g.current));
+        // Idle again, as a ghost brought back is, it waits at least 3 s anew.
+        ghosts[0].current = States.Idle;
+        Game.Wait(2.9f);
+        Assert.Equal(States.Idle, ghosts[0].current);
 
         Yurei hunter = ghosts[1];
         Game.Place(hunter.transform.position.x + 15, hunter.transform.position.z, 90);

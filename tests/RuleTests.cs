@@ -68,7 +68,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void AChaseGivenUpBeyondChaseRangeBringsTheOtherGhostsBack()
+    public void AChaseIsGivenUpOnlyOutOfSightAndBringsTheOtherGhostsBack()
     {
         Game.StartLevel();
         Game.Wait(10.1f);
@@ -82,5 +82,16 @@ public class RuleTests
         Assert.Equal(States.Roam, hunter.current);
         Assert.True(ghosts[1].gameObject.activeSelf);
         Assert.Equal(States.Idle, ghosts[1].current);
+
+        // Seen in its cone beyond chaseRange, the player is chased steadily, the others kept hidden.
+        Vector3 seen = hunter.transform.position + hunter.transform.forward * 25;
+        Game.Place(seen.x, seen.z, 90);
+        Engine.Frame();
+        for (int i = 0; i < 3; i++)
+        {
+            Engine.Frame();
+            Assert.Equal(States.Chase, hunter.current);
+            Assert.False(ghosts[1].gameObject.activeSelf);
+        }
     }
 }
