@@ -102,7 +102,7 @@ public class SpawnManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides every ghost, inactive ones included, for 10 seconds. It then shows them and calls
+    /// Hides every ghost, inactive ones included, for waitTime seconds. It then shows them and calls
     /// ResetAIPosition with each ghost's distance from currentPosition.
     /// </summary>
     public IEnumerator SpawnYurei(Vector3 currentPosition) {
@@ -111,7 +111,7 @@ public class SpawnManager : MonoBehaviour
             ghost.gameObject.SetActive(false);
         }
         
-        yield return new WaitForSeconds(10f);
+        yield return new WaitForSeconds(waitTime);
         foreach (Yurei ghost in ghosts)
         {
             float distance = Vector3.Distance(currentPosition, ghost.transform.position);
