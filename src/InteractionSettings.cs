@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class InteractionSettings : MonoBehaviour
 {
-    private Transform thisTransform;
+    private Transform camTransform;
     private AudioSource source;
     public AudioClip clip;
     public float clickRadius = 10f;
@@ -21,7 +21,7 @@ public class InteractionSettings : MonoBehaviour
 
     private void Awake()
     {
-        thisTransform = Camera.main.transform;
+        camTransform = Camera.main.transform;
         source = GetComponent<AudioSource>();
 
         // The counts are static, so they are reset here or they would carry over from an earlier
@@ -49,7 +49,7 @@ public class InteractionSettings : MonoBehaviour
 
         // A sphere cast with radius clickRadius, so aim need not be exact to select within
         // maxDist.
-        if(Physics.SphereCast(thisTransform.position, clickRadius, thisTransform.forward, out hit, maxDist, layer))
+        if(Physics.SphereCast(camTransform.position, clickRadius, camTransform.forward, out hit, maxDist, layer))
         {
             HealthPickup healthPickup = hit.collider.GetComponent<HealthPickup>();
             GlowstickPickup glowstick = hit.collider.GetComponent<GlowstickPickup>();
