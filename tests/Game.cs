@@ -57,6 +57,15 @@ static class Game
         Assert.Equal(to, Engine.Scene);
     }
 
+    /// <summary>happened stays false until just before the seconds have passed, and is true just after.</summary>
+    public static void TurnsTrueAfter(float seconds, Func<bool> happened)
+    {
+        Wait(seconds - 0.1f);
+        Assert.False(happened());
+        Wait(0.2f);
+        Assert.True(happened());
+    }
+
     public static void Click(string name)
     {
         GameObject.Find(name).GetComponent<Button>().onClick.Invoke();

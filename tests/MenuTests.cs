@@ -13,10 +13,7 @@ public class MenuTests
         Assert.False(menu.activeSelf);
         Game.Wait(0.5f);
         Assert.Equal(1, Game.Count("sound: splash (Splash)"));
-        Game.Wait(2.9f);
-        Assert.False(menu.activeSelf);
-        Game.Wait(0.2f);
-        Assert.True(menu.activeSelf);
+        Game.TurnsTrueAfter(3, () => menu.activeSelf);
     }
 
     [Fact]
@@ -34,10 +31,7 @@ public class MenuTests
         Game.Wait(4);
         Time.timeScale = 0;
         Game.Click("Quit");
-        Game.Wait(1.9f);
-        Assert.False(Engine.Quitting);
-        Game.Wait(0.2f);
-        Assert.True(Engine.Quitting);
+        Game.TurnsTrueAfter(2, () => Engine.Quitting);
     }
 
     [Fact]
